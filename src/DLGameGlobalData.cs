@@ -1,0 +1,4 @@
+public class DLGameGlobalData
+{
+    public float getPropPanel_hideTime = 2f;
+}

@@ -1,0 +1,7 @@
+public class EnergyManager : SingletonNoMono<EnergyManager>
+{
+    public void EneryPassInfoAction()
+    {
+        DataCenter.Instance.PlayerData.energy--;
+    }
+}

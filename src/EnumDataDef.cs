@@ -1,0 +1,6 @@
+namespace EnumDataDef
+{
+    public enum AudioType { Sound }
+
+    public enum TipType { Confirm }
+}

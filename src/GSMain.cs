@@ -1,0 +1,7 @@
+public class GSMain : GameState
+{
+    public GSMain()
+    {
+        mGameState = EGameState.GSMain;
+    }
+}

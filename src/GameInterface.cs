@@ -1,0 +1,7 @@
+public class GameInterface : MonoSingleton<GameInterface>
+{
+    private void Start()
+    {
+        GameStateManager.Instance.ChangeGS<GSMain>();
+    }
+}

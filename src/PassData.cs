@@ -1,0 +1,4 @@
+public class PassData
+{
+    public int beforePass;
+}
