@@ -17,7 +17,7 @@ public static class Program
     public static void Main()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        GameInterface.Instance.name = "GameInterface";
+        _ = GameInterface.Instance;
         PlayerLoop.Frame(FRAME);
         string line;
         while ((line = Console.ReadLine()) != null)

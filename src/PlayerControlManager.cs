@@ -3,8 +3,8 @@ using UnityEngine;
 public enum EGestureType { None, Left, Right, Up, Down }
 
 /// <summary>
-/// Turns the arrow keys into this frame's gesture while the player has control; during the gesture
-/// guide only the guided gesture counts.
+/// pGesture is the last arrow-key gesture taken while the player had control; during the gesture
+/// guide only the guided gesture is taken.
 /// </summary>
 public class PlayerControlManager : MonoSingleton<PlayerControlManager>
 {
@@ -25,6 +25,6 @@ public class PlayerControlManager : MonoSingleton<PlayerControlManager>
             : Input.GetKeyDown(KeyCode.DownArrow) ? EGestureType.Down
             : EGestureType.None;
         bool guided = !DLGuideManager.Instance.IsInGestureGuide || gesture == DLGuideManager.Instance.GuideGesture;
-        pGesture = mControllable && guided ? gesture : EGestureType.None;
+        if (gesture != EGestureType.None && mControllable && guided) pGesture = gesture;
     }
 }
