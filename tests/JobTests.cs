@@ -109,7 +109,7 @@ public class JobTests
     [Fact]
     public void GoldenEggDrawGrantsOnePrizeThenWaitsForTheNext()
     {
-        using var game = new GameRun(Today("{\"DL0ActivityTime\":\"2000-01-01T00:00:00\",\"EggActivityDone\":[1,2,3,4,5],\"Egg_updateNextTime\":6,\"FinishJumpMenu\":1}"));
+        using var game = new GameRun("{\"DL0ActivityTime\":\"2000-01-01T00:00:00\",\"EggActivityDone\":[1,2,3,4,5],\"Egg_updateNextTime\":6,\"FinishJumpMenu\":1}");
         Assert.Contains("BGTip sprite=Image/DLActiviyPanel/EggFreeTime", game.Screen("call DLGoldenEggsPanel Show"));
         string s = game.Screen("click DLGoldenEggsPanel/Sure\nclick DLGoldenEggsPanel/Close\nwait 0.2");
         Assert.Contains("BGTip sprite=Image/DLActiviyPanel/EggNextTime", s);
