@@ -9,11 +9,11 @@ public sealed class GameRun : IDisposable
 {
     private readonly Process mProcess;
     public readonly string Config;
-    private readonly string mSave;
+    private readonly string mDir, mSave;
 
     public GameRun(string playerData = null, Action<string> editConfig = null)
     {
-        string dir = Directory.CreateTempSubdirectory().FullName, bin = AppContext.BaseDirectory;
+        string dir = mDir = Directory.CreateTempSubdirectory().FullName, bin = AppContext.BaseDirectory;
         Config = Path.Combine(dir, "Resources", "Config");
         mSave = Path.Combine(dir, "save");
         Directory.CreateDirectory(Config);
@@ -47,5 +47,6 @@ public sealed class GameRun : IDisposable
     {
         mProcess.StandardInput.Close();
         if (!mProcess.WaitForExit(10000)) mProcess.Kill();
+        Directory.Delete(mDir, true);
     }
 }
