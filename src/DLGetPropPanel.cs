@@ -59,7 +59,7 @@ public class DLGetPropPanel : UIBoxBase
 			}
 		}
 
-        if (mGetPropContextInfo.action != null)
+        if (mGetPropContextInfo != null && mGetPropContextInfo.action != null)
         {
             mGetPropContextInfo.action.Invoke(true);
             // Cleared so the callback fires at most once per show.

@@ -104,6 +104,9 @@ public class JobTests
         Assert.Contains("ContextInfo0/Icon sprite=Image/DLCommon/20003", s);
         Assert.DoesNotContain("ContextInfo1", s);
         Assert.Single(Regex.Matches(s, "Effect/10016"));
+        s = game.Screen("click DLGetPropPanel/Content/BtnSure\ncall DLGetPropPanel Show\nclick DLGetPropPanel/Content/BtnSure");
+        Assert.DoesNotContain("DLGetPropPanel", s);
+        Assert.Contains("scale=1", s);
     }
 
     [Fact]
