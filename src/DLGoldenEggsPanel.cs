@@ -170,7 +170,7 @@ public class DLGoldenEggsPanel : UIBoxBase
                     else
                     {
                         var data = new TipData(EnumDataDef.TipType.Confirm, "请稍后再试!");
-                        var GetTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data) as DLTipPanel;
+                        var GetTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data);
                         GetTipPanel.Show();
                         isInAction = false;
                     }
@@ -178,7 +178,7 @@ public class DLGoldenEggsPanel : UIBoxBase
                 else
                 {
                     var data = new TipData(EnumDataDef.TipType.Confirm, "请稍后再试!");
-                    var GetTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data) as DLTipPanel;
+                    var GetTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data);
                     GetTipPanel.Show();
                     isInAction = false;
                 }
@@ -206,7 +206,7 @@ public class DLGoldenEggsPanel : UIBoxBase
         // callback reports true, and the early return skips the normal grant below.
         if (UIManager.Instance.isRealProp(amnum.Key))
         {
-            var amgcPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLContactPanel>() as DLContactPanel;
+            var amgcPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLContactPanel>();
             amgcPanel.Setdata(amnum.Key, (flag) => {
 
                 if (flag)

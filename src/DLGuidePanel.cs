@@ -125,7 +125,7 @@ public class DLGuidePanel : UIBoxBase
 			// Raises FinishJumpMenu to at least 1 and never lowers a higher value.
 			if ( pd.FinishJumpMenu <= 0 ) pd.FinishJumpMenu = 1;
 			pd.SaveConfigData();
-			XCOfficialPanel XCOP = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<XCOfficialPanel>() as XCOfficialPanel;
+			XCOfficialPanel XCOP = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<XCOfficialPanel>();
 			if ( XCOP != null )
 			{
 				XCOP.OnOfficialHide = () => { Victory.SetActive( true ); };
@@ -196,7 +196,7 @@ public class DLGuidePanel : UIBoxBase
 		else if ( FakeUseChartBtn.gameObject == go )
 		{
 			Hide();
-			var dlPassSelectPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLPassSelectPanel>( null ) as DLPassSelectPanel;
+			var dlPassSelectPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLPassSelectPanel>( null );
 			if ( null != dlPassSelectPanel )
 			{
 				dlPassSelectPanel.Show();
@@ -360,7 +360,7 @@ public class DLGuidePanel : UIBoxBase
 			SetGameObjInactive();
             PlayerData pd = DataCenter.Instance.PlayerData;
             pd.FinishDLGuide = 1;
-			var gamePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLGamePanel>() as DLGamePanel;
+			var gamePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLGamePanel>();
 			gamePanel.ShowSkillBtn();
 		}
 	}

@@ -55,7 +55,7 @@ public class DLIllustrationPanel : UIBoxBase
         StartDashTime = StartDashTime + Time.unscaledDeltaTime;
         if (StartDashTime >= 1.5f)
         {
-           var GetPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLIllustrationPanel>() as DLIllustrationPanel;
+           var GetPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLIllustrationPanel>();
            GetPanel.Hide();
         }
     }
