@@ -170,16 +170,14 @@ public class DLGoldenEggsPanel : UIBoxBase
                     else
                     {
                         var data = new TipData(EnumDataDef.TipType.Confirm, "请稍后再试!");
-                        var GetTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data);
-                        GetTipPanel.Show();
+                        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data).Show();
                         isInAction = false;
                     }
                 }
                 else
                 {
                     var data = new TipData(EnumDataDef.TipType.Confirm, "请稍后再试!");
-                    var GetTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data);
-                    GetTipPanel.Show();
+                    GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLTipPanel>(data).Show();
                     isInAction = false;
                 }
             });

@@ -29,11 +29,10 @@ public class DLIllustrationPanel : UIBoxBase
         // Both images load the same sprite, chosen by the current role ID.
         RobotImage.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/DLIllustration/" + pID));
 
-        var tp = TweenPosArr;
-        for (int i = 0, en = tp.Length; i < en; i++)
+        for (int i = 0, en = TweenPosArr.Length; i < en; i++)
         {
-            tp[i].ResetToBeginning();
-            tp[i].PlayForward();
+            TweenPosArr[i].ResetToBeginning();
+            TweenPosArr[i].PlayForward();
         }
 
         AudioManager.Instance.PlayAudio("chongci", 
@@ -55,8 +54,7 @@ public class DLIllustrationPanel : UIBoxBase
         StartDashTime = StartDashTime + Time.unscaledDeltaTime;
         if (StartDashTime >= 1.5f)
         {
-           var GetPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLIllustrationPanel>();
-           GetPanel.Hide();
+           GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLIllustrationPanel>().Hide();
         }
     }
 
